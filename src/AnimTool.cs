@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using DG.Tweening;
 using System.Collections.Generic;
-using DesignPattern;
 
 public class AnimTool : MonoBehaviour
 {

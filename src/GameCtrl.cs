@@ -2,7 +2,6 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using DesignPattern;
 
 public class GameCtrl : MonoBehaviour
 {

@@ -146,16 +146,6 @@ public class LevelManager : MonoBehaviour
     public void InitAllLevels()
     {
         StartCoroutine("LoadLevelWordJson");
-
-        //删除关卡单词
-        string[] unusualStr = UnusualWordStr.Split(',');
-        if (unusualStr.Length > 1)
-        {
-            for (int i = 1; i < unusualStr.Length; i++)
-            {
-                listAllLevelChars.Remove(unusualStr[i]);
-            }
-        }
     }
 
 
@@ -189,6 +179,16 @@ public class LevelManager : MonoBehaviour
             for (int i = 0; i <levelWordsCount; i++)
             {
                 listAllLevelChars.Add((string)levelWords[i]["word"]);
+            }
+
+            //删除关卡单词
+            string[] unusualStr = UnusualWordStr.Split(',');
+            if (unusualStr.Length > 1)
+            {
+                for (int i = 1; i < unusualStr.Length; i++)
+                {
+                    listAllLevelChars.Remove(unusualStr[i]);
+                }
             }
         }
     }
