@@ -237,16 +237,17 @@ public class Host
     void Step()
     {
         Engine.Step(Frame);
-        List<string> now = new List<string>();
-        if (tipPanel.tipParentRect.gameObject.activeInHierarchy) now.Add("tip: " + tipPanel.txtTip.text);
-        foreach (Image praise in tipPanel.accessParent.GetComponentsInChildren<Image>().Where(Shows)) now.Add("praise: " + praise.gameObject.name);
-        Color bg = gameCtrl.imgTouchWordBg.color;
-        var named = new[] { ("green", MyColor.green), ("yellow", MyColor.yellow), ("red", MyColor.red) };
-        foreach (var (colorName, c) in named.Where(n => gameCtrl.txtTouchWord.text != "" && Same(bg, n.Item2)))
+        if (tipPanel.tipParentRect.gameObject.activeInHierarchy) Note("tip: " + tipPanel.txtTip.text);
+        foreach (Image praise in tipPanel.accessParent.GetComponentsInChildren<Image>().Where(Shows)) Note("praise: " + praise.gameObject.name);
+        foreach (var (colorName, color) in new[] { ("green", MyColor.green), ("yellow", MyColor.yellow), ("red", MyColor.red) })
         {
-            now.Add("swiped " + gameCtrl.txtTouchWord.text + ": " + colorName);
+            if (gameCtrl.txtTouchWord.text != "" && Same(gameCtrl.imgTouchWordBg.color, color)) Note("swiped " + gameCtrl.txtTouchWord.text + ": " + colorName);
         }
-        seen.AddRange(now.Where(s => !seen.Contains(s)));
+    }
+
+    void Note(string moment)
+    {
+        if (!seen.Contains(moment)) seen.Add(moment);
     }
 
     static bool Same(Color a, Color b) => Math.Abs(a.r - b.r) + Math.Abs(a.g - b.g) + Math.Abs(a.b - b.b) < 0.01f;

@@ -105,6 +105,7 @@ public class JobTests : GameTest
         Assert.Equal(coins, Coin);
         Assert.Equal(1, GameData.instance.HideWordsScore);
         Assert.Contains("words: __  OWN  ___(coin)", host.Screen());
+        Assert.DoesNotContain("own", Levels.listShowWords);
     }
 
     [Fact]
