@@ -267,7 +267,7 @@ public class Host
     /// A letter that is left only as the one before the last goes back over it.</summary>
     public void Swipe(string letters)
     {
-        Transform cover = blocking.LastOrDefault(p => p.gameObject.activeInHierarchy);
+        Transform cover = Cover();
         if (cover != null)
         {
             Console.WriteLine(cover.gameObject.name + " covers the wheel");
@@ -297,9 +297,12 @@ public class Host
         Step();
     }
 
+    /// <summary>The open panel on top, which covers what is under it, as the engine's raycasts would.</summary>
+    Transform Cover() => blocking.LastOrDefault(p => p.gameObject.activeInHierarchy);
+
     IEnumerable<Button> Clickable()
     {
-        Transform top = blocking.LastOrDefault(p => p.gameObject.activeInHierarchy) ?? canvas;
+        Transform top = Cover() ?? canvas;
         return top.GetComponentsInChildren<Button>().Where(b => b.interactable && Shows(b));
     }
 
