@@ -178,7 +178,7 @@ public class AnimTool : MonoBehaviour
         {
             mask.DOFade(0, 0.2f).OnComplete(() =>
            {
-               parent = transform;
+               mask.transform.parent = transform;
                mask.gameObject.SetActive(false);
            });
         }

@@ -17,6 +17,7 @@ public class DailyBonusPanel : MonoBehaviour
 
     public List<Transform> listBoxTrans = new List<Transform>();
     List<Vector3> listStartBoxPos = new List<Vector3>();
+    List<Sprite> listStartBoxSprite = new List<Sprite>();
 
     public Sprite spriteCoin;
 
@@ -65,19 +66,22 @@ public class DailyBonusPanel : MonoBehaviour
 
     void InitBoxs()
     {
-        // Start positions are captured once, on the first enable. Later enables put the boxes back
-        // there after the chosen box has been moved and scaled.
+        // Start positions and sprites are captured once, on the first enable. Later enables put the
+        // boxes back, shown, after the chosen box has been moved, scaled and given the coin sprite.
         if (listStartBoxPos.Count == 0)
         {
             for (int i = 0; i < listBoxTrans.Count; i++)
             {
                 listStartBoxPos.Add(listBoxTrans[i].position);
+                listStartBoxSprite.Add(listBoxTrans[i].GetComponent<Image>().sprite);
             }
         }
 
         for (int i = 0; i < listBoxTrans.Count; i++)
         {
+            listBoxTrans[i].gameObject.SetActive(true);
             listBoxTrans[i].position = listStartBoxPos[i];
+            listBoxTrans[i].GetComponent<Image>().sprite = listStartBoxSprite[i];
             listBoxTrans[i].GetComponent<Image>().DOFade(1, 0.1f);
             // Completing the fade right away snaps alpha to 1, undoing the fade-out from an
             // earlier pick.
@@ -88,6 +92,7 @@ public class DailyBonusPanel : MonoBehaviour
 
         txtCoin.text = string.Empty;
         btnGetBonus.gameObject.SetActive(false);
+        btnGetBonus.interactable = true;
 
         effectObj1.SetActive(false);
         effectObj2.SetActive(false);

@@ -220,7 +220,7 @@ public class GameCtrl : MonoBehaviour
                 imgTouchWordBg.DOColor(checkColor, 0.2f);
                 imgTouchWordBg.transform.parent.DOScale(1.2f, 0.2f).OnComplete(() =>
                 {
-                    imgTouchWordBg.transform.DOScale(1, 0.2f);
+                    imgTouchWordBg.transform.parent.DOScale(1, 0.2f);
                 });
                 curWord.FinishWord();
                 LevelManager.instance.listFinishWords.Add(curWord.word);
@@ -247,7 +247,7 @@ public class GameCtrl : MonoBehaviour
                 imgTouchWordBg.DOColor(checkColor, 0.2f);
                 imgTouchWordBg.transform.parent.DOScale(1.2f, 0.2f).OnComplete(() =>
                 {
-                    imgTouchWordBg.transform.DOScale(1, 0.2f);
+                    imgTouchWordBg.transform.parent.DOScale(1, 0.2f);
                 });
 
                 if (!GameData.instance.listFinishHideWords.Contains(TouchWord))

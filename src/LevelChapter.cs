@@ -59,7 +59,7 @@ public class LevelChapter : MonoBehaviour,IPointerExitHandler,IPointerEnterHandl
 
             imgBg.transform.SetSiblingIndex(0);
 
-            float fillRate = (float)(LevelManager.instance.MaxRecordLevelId - 1 - startLevelId) / (endLevelId - startLevelId);
+            float fillRate = (float)(LevelManager.instance.MaxRecordLevelId - startLevelId) / (endLevelId - startLevelId + 1);
             if (LevelManager.instance.IsComplete) fillRate = 1;
             if (fillRate >= 1)
             {

@@ -275,6 +275,7 @@ public class LevelManager : MonoBehaviour
             {
                 ResetCurLevel(listAllLevelChars.Count - 1);
             }
+            return;
         }
 
         LevelChapter chapter = GetLevelChapterByLevelId(LevelId);

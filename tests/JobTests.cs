@@ -163,6 +163,12 @@ public class JobTests : GameTest
         Assert.Contains(bonus, new[] { 50, 60, 70, 80, 90 });
         Click("Get");
         Assert.Equal(100 + bonus, Coin);
+        DailyBonusPanel.instance.OpenPanel();
+        host.Run(3);
+        Assert.Contains("buttons: Box1 Box2 Box3", host.Screen());
+        Click("Box1");
+        Click("Get");
+        Assert.True(Coin > 100 + bonus);
         Restart();
         Assert.DoesNotContain("[DailyBonusPanel]", host.Screen());
     }
