@@ -13,27 +13,17 @@ public class UIMainPanel : MonoBehaviour
 
     public void OpenPanel(bool isAnim)
     {
-        if (gameObject.activeSelf)
+        if (!isAnim)
         {
-            if (isAnim)
-            {
-                AnimTool.instance.ScaleClose(gameObject);
-            }
-            else
-            {
-                gameObject.SetActive(false);
-            }
+            gameObject.SetActive(!gameObject.activeSelf);
+        }
+        else if (gameObject.activeSelf)
+        {
+            AnimTool.instance.ScaleClose(gameObject);
         }
         else
         {
-            if (isAnim)
-            {
-                AnimTool.instance.ScaleOpen(gameObject);
-            }
-            else
-            {
-                gameObject.SetActive(true);
-            }
+            AnimTool.instance.ScaleOpen(gameObject);
         }
     }
 
