@@ -224,7 +224,7 @@ public class LevelManager : MonoBehaviour
                 listShowWords.RemoveAt(listShowWords.Count - 3);
             }
 
-            while (listShowWords.Count > 8)
+            while (listShowWords.Count > WordManager.MAX_WORD_SHOW_COUNT)
             {
                 listHideWords.Add(listShowWords[1]);
                 listShowWords.RemoveAt(1);

@@ -12,7 +12,7 @@ public  class WordTool:MonoBehaviour
     /// Entry k is the rough number of words to sample from listGameLetters[k]. Lookup goes by that
     /// list's position, so the order here must match it.
     /// </summary>
-    private List<int> listWordLimit = new List<int> { 0, TIP_NEED_COIN, 65, 310, 400, 300, 300, 200, };
+    private List<int> listWordLimit = new List<int> { 0, 50, 65, 310, 400, 300, 300, 200, };
     public const int TIP_NEED_COIN = 50;
     public bool isCanRandomPos = true;
     private void Awake()
