@@ -205,7 +205,6 @@ public class GameCtrl : MonoBehaviour
 
     public void OnTouchExit(Text curText)
     {
-        int i = new List<Text>(txtTouchs).IndexOf(curText);
     }
 
     public void CheckTouch()

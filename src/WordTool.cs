@@ -125,7 +125,7 @@ public  class WordTool:MonoBehaviour
         // The list index is length minus 2. A 5-letter word takes lists 1, 2 and 3 as its 3-, 4-
         // and 5-letter words, and the guards skip negative indices for short words.
         int oriLetterIndex = oriStr.Length - 2;
-        List<string> curLetter = GameData.instance.listGameLetters[oriLetterIndex]; ;// 先把小于原单词长度的相似字词放进列表
+        List<string> curLetter = GameData.instance.listGameLetters[oriLetterIndex]; // 先把小于原单词长度的相似字词放进列表
         // 判断小于当前长度的字母单词的相似字符
         if (oriLetterIndex - 2 >= 0)
             allSimilarWords.AddRange(GetAWordSimilarWordsByLetter(oriStr, GameData.instance.listGameLetters[oriLetterIndex - 2]));
@@ -175,12 +175,7 @@ public  class WordTool:MonoBehaviour
                     // 这个字母字典很耗性能，当前目标字母是一样的时候最好传入这个字母
                     if (levelTypeCharCountDic == null)
                     {
-                        string tempLevelWord = null;
-                        if (tarWord != null)
-                        {
-                            tempLevelWord = tarWord;
-                        }
-                        levelTypeCharCountDic = GetLevelCharCountDic(tempLevelWord);
+                        levelTypeCharCountDic = GetLevelCharCountDic(tarWord);
                     }
                     
                     //如果含有这个字母，并且累计出现大于等于当前相似字母字符串的出现次数，合法
@@ -210,7 +205,7 @@ public  class WordTool:MonoBehaviour
     {
         // Returns -1 when curStr is not a level word, 1 or 2 for a new or already-found word, and
         // 11 or 12 for the same cases when the word is hidden.
-        int touchWordIndex =  -1;;
+        int touchWordIndex = -1;
         // Matching is case-sensitive, so the input is lowered first.
         curStr = curStr.ToLower();
         for (int i = 0; i < LevelManager.instance.listAllSimilarWords.Count; i++)
@@ -387,14 +382,14 @@ public  class WordTool:MonoBehaviour
         }
         // Diagnostic only: logs the shown words when the pool is longer than the last shown word,
         // and the returned pool is unchanged.
-        if (((object)oriCharBuilder).ToString().Length > listOriWords[listOriWords.Count - 1].Length)
+        if (oriCharBuilder.ToString().Length > listOriWords[listOriWords.Count - 1].Length)
         {
             for (int i = 0; i < listOriWords.Count; i++)
             {
                 print("-" + listOriWords[i]);
             }
         }
-        return ((object)oriCharBuilder).ToString();
+        return oriCharBuilder.ToString();
     }
     /// <summary>
     /// 获取出现的最多个数的字母
