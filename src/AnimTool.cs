@@ -41,11 +41,11 @@ public class AnimTool : MonoBehaviour
                 call();
         });
     }
-    public void MoveWorldOpen(GameObject obj, Vector3 startWordPos, Vector3 endWordPos, Ease ease = Ease.OutBack, TweenCallback call = null)
+    public void MoveWorldOpen(GameObject obj, Vector3 startWorldPos, Vector3 endWorldPos, Ease ease = Ease.OutBack, TweenCallback call = null)
     {
         obj.SetActive(true);
-        obj.transform.position = startWordPos;
-        obj.transform.DOMove(endWordPos, 1).SetEase(ease).SetDelay(0.5f).OnComplete(() =>
+        obj.transform.position = startWorldPos;
+        obj.transform.DOMove(endWorldPos, 1).SetEase(ease).SetDelay(0.5f).OnComplete(() =>
         {
             if (call != null)
                 call();

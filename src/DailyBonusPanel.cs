@@ -34,7 +34,7 @@ public class DailyBonusPanel : MonoBehaviour
 
     private void OnEnable()
     {
-        InitBoxs();
+        InitBoxes();
     }
 
     private void Start()
@@ -64,7 +64,7 @@ public class DailyBonusPanel : MonoBehaviour
             ? false : true;
     }
 
-    void InitBoxs()
+    void InitBoxes()
     {
         // Start positions and sprites are captured once, on the first enable. Later enables put the
         // boxes back, shown, after the chosen box has been moved, scaled and given the coin sprite.

@@ -120,7 +120,7 @@ public class GameCtrl : MonoBehaviour
         touchCharRate = 1.2f - 0.05f * levelTouchChars.Length - 0.2f;
         touchLine.startWidth = lineWidth * touchCharRate;
         touchLine.endWidth = lineWidth * touchCharRate;
-        float delatAngle = 360f / levelTouchChars.Length;
+        float deltaAngle = 360f / levelTouchChars.Length;
         float disRate = 150;
         for (int i = 0; i < txtTouchs.Length; i++)
         {
@@ -129,8 +129,8 @@ public class GameCtrl : MonoBehaviour
             {
                 txtTouchs[i].gameObject.SetActive(true);
                 txtTouchs[i].text = levelTouchChars[i].ToString().ToUpper();
-                txtTouchs[i].transform.localPosition = new Vector3(disRate * Mathf.Cos(Mathf.Deg2Rad*(90 + i * delatAngle)),
-                    -290 + disRate * Mathf.Sin(Mathf.Deg2Rad * (90 + i * delatAngle)), 0);
+                txtTouchs[i].transform.localPosition = new Vector3(disRate * Mathf.Cos(Mathf.Deg2Rad*(90 + i * deltaAngle)),
+                    -290 + disRate * Mathf.Sin(Mathf.Deg2Rad * (90 + i * deltaAngle)), 0);
                 txtTouchs[i].transform.localScale = Vector3.one * touchCharRate;
             }
             else

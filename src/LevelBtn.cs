@@ -55,7 +55,7 @@ public class LevelBtn : MonoBehaviour
             {
                 imgBg.sprite = sprNormalBg;
             }
-            float charCount = 360f / word.Length;
+            float deltaAngle = 360f / word.Length;
             float distance = 38;
             for (int i = 0; i < chars.Length; i++)
             {
@@ -63,7 +63,7 @@ public class LevelBtn : MonoBehaviour
                 {
                     chars[i].gameObject.SetActive(true);
                     chars[i].text = word[i].ToString();
-                    chars[i].transform.localPosition = new Vector3(distance * Mathf.Cos((90 + i * charCount) * Mathf.Deg2Rad), distance * Mathf.Sin((90+i * charCount) * Mathf.Deg2Rad), 0);
+                    chars[i].transform.localPosition = new Vector3(distance * Mathf.Cos((90 + i * deltaAngle) * Mathf.Deg2Rad), distance * Mathf.Sin((90+i * deltaAngle) * Mathf.Deg2Rad), 0);
                 }
                 else
                 {

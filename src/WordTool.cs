@@ -37,9 +37,9 @@ public  class WordTool:MonoBehaviour
         // Steps through the list so that about "limit" words are tried. For example, 650 words
         // with a limit of 65 gives a step of 10. Lists shorter than their limit get a step of 1
         // and are scanned fully.
-        int wordInteval = curListLetter.Count / listWordLimit[GameData.instance.listGameLetters.IndexOf(curListLetter)];
-        wordInteval = wordInteval < 1 ? 1 : wordInteval;
-        for (int i = 0; i < curListLetter.Count; i += wordInteval)
+        int wordInterval = curListLetter.Count / listWordLimit[GameData.instance.listGameLetters.IndexOf(curListLetter)];
+        wordInterval = wordInterval < 1 ? 1 : wordInterval;
+        for (int i = 0; i < curListLetter.Count; i += wordInterval)
         {
             List<string> tempSimilarWords = GetAllSimilarWords(curListLetter[i]);
             tempSimilarWords = GetRealSimilarWords(tempSimilarWords, curListLetter[i]);
