@@ -7,7 +7,7 @@ using Xunit;
 public class JobTests : GameTest
 {
     [Fact]
-    public void J01_StartLoadsTheWordsAndLevelsAndShowsTheMainPanel()
+    public void StartLoadsTheWordsAndLevelsAndShowsTheMainPanel()
     {
         Assert.Contains("at", GameData.instance.listLetter2);
         Assert.Contains("tea", GameData.instance.listLetter3);
@@ -18,7 +18,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J02_PlayStartsTheSavedLevelWithItsChapter()
+    public void PlayStartsTheSavedLevelWithItsChapter()
     {
         PlayerPrefs.SetInt("levelId", 31);
         Restart();
@@ -33,7 +33,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J03_ALevelWordTurnsGreenShowsAndIsSaved()
+    public void ALevelWordTurnsGreenShowsAndIsSaved()
     {
         Play();
         Swipe("tetea");
@@ -46,7 +46,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J04_ABonusWordScoresOnceThenTips()
+    public void ABonusWordScoresOnceThenTips()
     {
         Play();
         Swipe("ate");
@@ -59,7 +59,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J05_AFoundWordShakesItsRowAndAnUnknownOneIsRed()
+    public void AFoundWordShakesItsRowAndAnUnknownOneIsRed()
     {
         Play();
         Swipe("tea");
@@ -75,7 +75,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J06_FinishingALevelOpensTheFinishPanelWhoseNextGoesOn()
+    public void FinishingALevelOpensTheFinishPanelWhoseNextGoesOn()
     {
         Play();
         SolveLevel();
@@ -91,7 +91,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J07_CoinsBonusLevelAndFoundWordsComeBack()
+    public void CoinsBonusLevelAndFoundWordsComeBack()
     {
         Play();
         for (int i = 0; i < 3; i++) Key("W");
@@ -109,7 +109,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J08_AHintShowsTheNextLetterForFiftyCoinsOrOpensTheShop()
+    public void AHintShowsTheNextLetterForFiftyCoinsOrOpensTheShop()
     {
         Play();
         Click("Hint");
@@ -123,7 +123,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J09_ShuffleTradesPlacesOnceWithinAShortTime()
+    public void ShuffleTradesPlacesOnceWithinAShortTime()
     {
         Play();
         Key("G");
@@ -140,7 +140,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_TheBonusRewardPaysKeepsTheSurplusAndRaisesTheLimit()
+    public void TheBonusRewardPaysKeepsTheSurplusAndRaisesTheLimit()
     {
         Play();
         GameData.instance.HideWordsScore = 12;
@@ -153,7 +153,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_TheDailyBonusOpensOnceADay()
+    public void TheDailyBonusOpensOnceADay()
     {
         PlayerPrefs.SetInt("dayOfYear", DateTime.Now.DayOfYear % 366 + 1);
         Restart();
@@ -174,7 +174,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_LevelSelectShowsChaptersRangesAndLevels()
+    public void LevelSelectShowsChaptersRangesAndLevels()
     {
         PlayerPrefs.SetInt("maxRecordLevelId", 12);
         PlayerPrefs.SetString("curLevelFinishWordsStr", "tea,tea");
@@ -194,7 +194,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_EveryThirdLevelHasACoinWord()
+    public void EveryThirdLevelHasACoinWord()
     {
         Play();
         Assert.EndsWith("___(coin)", Line("words: "));
@@ -206,7 +206,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_TheShopAsksBillingWhichAnswersUnpaid()
+    public void TheShopAsksBillingWhichAnswersUnpaid()
     {
         Play();
         Click("Shop");
@@ -233,7 +233,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_EscapeOpensTheMainPanelThenTheExitPanel()
+    public void EscapeOpensTheMainPanelThenTheExitPanel()
     {
         Play();
         Key("Escape");
@@ -247,7 +247,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_MusicDampsInAndClipsPlayByName()
+    public void MusicDampsInAndClipsPlayByName()
     {
         Assert.Equal(0, SoundManager.instance.bgSource.volume);
         Play();
@@ -264,7 +264,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_DeveloperKeys()
+    public void DeveloperKeys()
     {
         Play();
         Key("O");
@@ -291,7 +291,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J18_AnUnusableLevelWordIsRecordedAndSkipped()
+    public void AnUnusableLevelWordIsRecordedAndSkipped()
     {
         Play();
         for (int i = 0; i < 4; i++) Key("W");
@@ -303,7 +303,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J19_LevelLettersComeFromTheDictionary()
+    public void LevelLettersComeFromTheDictionary()
     {
         GameData data = GameData.instance;
         foreach (var list in data.listGameLetters) list.Clear();
@@ -313,7 +313,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J20_CameraDepthIsSwitchedOnlyFromNone()
+    public void CameraDepthIsSwitchedOnlyFromNone()
     {
         Assert.Equal(DepthTextureMode.Depth, Camera.main.depthTextureMode);
         Engine.Reset();
